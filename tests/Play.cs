@@ -36,7 +36,8 @@ static class Play
         SaveMap.isSaveData = false;
     }
 
-    public static string Run(string prefs, string proxy, params string[] commands)
+    /// <summary>What the start printed at its start and after each command, with the lines logged on the way.</summary>
+    public static string[] Run(string prefs, string proxy, params string[] commands)
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
         {
@@ -54,13 +55,7 @@ static class Play
         string output = game.StandardOutput.ReadToEnd();
         game.WaitForExit();
         Assert.DoesNotContain("Exception", output);
-        return output;
-    }
-
-    /// <summary>The screen printed after the last command.</summary>
-    public static string Last(string output)
-    {
-        return output.Substring(output.LastIndexOf("---", output.LastIndexOf("---") - 1));
+        return output.Split("\n> ");
     }
 
     public static string Board(string screen)
