@@ -13,7 +13,8 @@ static class Play
 {
     public static string NewPrefs(string name = "Tester")
     {
-        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        string path = PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => File.Delete(path);
         if (name != null)
             PlayerPrefs.SetString("NameOfMe", name);
         return PlayerPrefs.path;

@@ -35,6 +35,8 @@ namespace UnityEngine {
 
 		/// <summary>Drops every object, kept ones too, as a new run of the program starts with none.</summary>
 		public static void Reset () {
+			foreach (GameObject o in objects)
+				o.destroyed = true;
 			objects.Clear ();
 			behaviours.Clear ();
 			coroutines.Clear ();
