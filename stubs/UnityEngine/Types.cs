@@ -30,8 +30,6 @@ namespace UnityEngine {
 			Vector3 d = a - b;
 			return (float)Math.Sqrt (d.x * d.x + d.y * d.y + d.z * d.z);
 		}
-
-		public override string ToString () { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Color {
@@ -164,7 +162,7 @@ namespace UnityEngine {
 	/// <summary>Prefabs as the start registered them; files under Resources beside the program (.xml a TextAsset, .png a Sprite).</summary>
 	public static class Resources {
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject> ();
-		public static string root = Path.Combine (AppContext.BaseDirectory, "Resources");
+		static readonly string root = Path.Combine (AppContext.BaseDirectory, "Resources");
 
 		public static Object Load (string path) {
 			if (prefabs.TryGetValue (path, out GameObject prefab))
