@@ -50,8 +50,8 @@ public static class Player {
 		string[] words = line.Trim ().Split (' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		string verb = words.Length > 0 ? words [0] : string.Empty;
 		GameObject target = words.Length > 1 ? OnShow (words [1]) : null;
-		if (verb == "wait" && words.Length > 1) {
-			Run (float.Parse (words [1], CultureInfo.InvariantCulture));
+		if (verb == "wait" && words.Length > 1 && float.TryParse (words [1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
+			Run (seconds);
 			return Screen ();
 		}
 		if (verb == "click" && target && Scenes.clicks.ContainsKey (target))
@@ -62,8 +62,10 @@ public static class Player {
 			target.GetComponent<Text> ().text = words.Length > 2 ? words [2] : string.Empty;
 		else if (verb == "key" && words.Length > 1 && Enum.TryParse (words [1], out KeyCode key))
 			Input.PressKey (key);
-		else if ((verb == "drag" && words.Length > 2 || verb == "tap" && words.Length > 1) && int.TryParse (words [1], out int slot) && Piece (slot))
-			Touch (Piece (slot), verb == "drag" ? int.Parse (words [2]) : -2);
+		else if (verb == "drag" && words.Length > 2 && int.TryParse (words [1], out int slot) && Piece (slot) && int.TryParse (words [2], out int cell))
+			Touch (Piece (slot), cell);
+		else if (verb == "tap" && words.Length > 1 && int.TryParse (words [1], out slot) && Piece (slot))
+			Touch (Piece (slot), null);
 		else
 			return "unknown or not on show: " + line;
 		Run (1);
@@ -72,13 +74,13 @@ public static class Player {
 
 	/// <summary>
 	/// The finger takes the piece where it lies and lets go where its first square lies over the board
-	/// cell (row*10 + column), off the board for any other number, or where it took it for a tap (-2).
+	/// cell (row*10 + column), off the board for any other number, or where it took it for a tap (null).
 	/// </summary>
-	static void Touch (BlockScript piece, int cell) {
+	static void Touch (BlockScript piece, int? cell) {
 		Vector3 press = piece.transform.position;
 		Vector3 lifted = piece.transform.position + new Vector3 (0, 70);
 		GameObject over = Engine.Objects.FirstOrDefault (o => o.name == "Cell_" + cell);
-		Vector3 release = cell == -2 ? press : press - lifted + (over ? over.transform.position - piece.transform.GetChild (0).localPosition : new Vector3 (0, 600));
+		Vector3 release = cell == null ? press : press - lifted + (over ? over.transform.position - piece.transform.GetChild (0).localPosition : new Vector3 (0, 600));
 		Input.mousePosition = press;
 		Engine.Frame (piece.gameObject, "OnMouseDown");
 		Input.mousePosition = release;
