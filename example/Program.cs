@@ -78,9 +78,9 @@ public static class Player {
 	/// </summary>
 	static void Touch (BlockScript piece, int? cell) {
 		Vector3 press = piece.transform.position;
-		Vector3 lifted = piece.transform.position + new Vector3 (0, 70);
 		GameObject over = Engine.Objects.FirstOrDefault (o => o.name == "Cell_" + cell);
-		Vector3 release = cell == null ? press : press - lifted + (over ? over.transform.position - piece.transform.GetChild (0).localPosition : new Vector3 (0, 600));
+		// The press lifts the piece 70 units, so the finger lets go that much below where the piece is to lie.
+		Vector3 release = cell == null ? press : new Vector3 (0, -70) + (over ? over.transform.position - piece.transform.GetChild (0).localPosition : new Vector3 (0, 600));
 		Input.mousePosition = press;
 		Engine.Frame (piece.gameObject, "OnMouseDown");
 		Input.mousePosition = release;

@@ -26,10 +26,9 @@ namespace UnityEngine {
 			building++;
 			GameObject prefab = build ();
 			building--;
-			foreach (GameObject o in Tree (prefab)) {
-				objects.Remove (o);
-				behaviours.RemoveAll (b => b.gameObject == o);
-			}
+			HashSet<GameObject> tree = new HashSet<GameObject> (Tree (prefab));
+			objects.RemoveAll (tree.Contains);
+			behaviours.RemoveAll (b => tree.Contains (b.gameObject));
 			Resources.prefabs [path] = prefab;
 		}
 
@@ -166,11 +165,10 @@ namespace UnityEngine {
 			if (root.destroyed)
 				return;
 			root.transform.parent = null;
-			foreach (GameObject o in Tree (root).ToList ()) {
+			foreach (GameObject o in Tree (root))
 				o.destroyed = true;
-				objects.Remove (o);
-				behaviours.RemoveAll (b => b.gameObject == o);
-			}
+			objects.RemoveAll (o => o.destroyed);
+			behaviours.RemoveAll (b => b.gameObject.destroyed);
 			coroutines.RemoveAll (c => c.owner.gameObject.destroyed);
 		}
 
