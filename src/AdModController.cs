@@ -33,7 +33,7 @@ public class AdModController : MonoBehaviour
     }
 
     /// <summary>
-    /// The interstitial is loaded once; nothing here reloads it after it is shown.
+    /// An interstitial shows once, so ShowInterstitial requests the next one after showing it.
     /// </summary>
     private void RequestInterstitial()
     {
@@ -51,6 +51,7 @@ public class AdModController : MonoBehaviour
             if (interstitial.IsLoaded())
             {
                 interstitial.Show();
+                RequestInterstitial();
             }
             else
             {

@@ -769,7 +769,8 @@ public class BlockScript : MonoBehaviour {
 	/// <summary>
 	/// Counts this block at most once toward GenerateTemplateBlocks.countAvailablePosi. It tries
 	/// the four orientation ids idColorOrigin to idColorOrigin+3 at each of the 100 board indices,
-	/// stops at the first fit, and leaves the counter untouched if nothing fits anywhere.
+	/// and for shapes 5 and 6 also the other shape's two ids, stops at the first fit, and leaves
+	/// the counter untouched if nothing fits anywhere.
 	/// </summary>
 	public void checkAvailabe() {
 		// Drops the orientation digit so the search starts from the shape's base id. For example,
@@ -780,6 +781,9 @@ public class BlockScript : MonoBehaviour {
 			if(gameController.isAvailablePickDown(idColorOrigin+1,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
 			if(gameController.isAvailablePickDown(idColorOrigin+2,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
 			if(gameController.isAvailablePickDown(idColorOrigin+3,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
+			// Shapes 5 and 6 share one rotation cycle, so 50 and 51 also turn into 60 and 61.
+			if((idColorOrigin == 50 || idColorOrigin == 60) && (gameController.isAvailablePickDown(110-idColorOrigin,i,idColor,false)
+				|| gameController.isAvailablePickDown(111-idColorOrigin,i,idColor,false))) { GenerateTemplateBlocks.countAvailablePosi++; return; }
 		}
 	}
 }

@@ -22,9 +22,11 @@ public class GameControllerScript : MonoBehaviour {
 	private int tempCount = 30;
 	/// <summary>
 	/// Lines waiting to be cleared. Values 0..9 are columns and values 10..19 are rows (row + 10).
-	/// The list is cleared only once the whole clearing sequence ends.
+	/// The first countInClear of them are the lines of the running clearing sequence, and they
+	/// leave the list once it ends. Lines queued meanwhile wait for the next sequence.
 	/// </summary>
 	private List<int> countComPlete = new List<int>();
+	private int countInClear;
 	/// <summary>
 	/// Points per cleared cell, looked up by the cell's color value. A value outside 0..5 would
 	/// overrun the array. Value 0 (an empty cell) scores nothing.
@@ -145,10 +147,12 @@ public class GameControllerScript : MonoBehaviour {
 			// steps.
 			if (countComPlete.Count>0)
 			{
+				if (tempCount == 30)
+					countInClear = countComPlete.Count;
 				tempCount --;
 				if (tempCount % 3 ==0)
 				{
-					for(int i=0;i<countComPlete.Count;i++){
+					for(int i=0;i<countInClear;i++){
 						if (countComPlete[i]<10)
 						{
 							// Column entry: walks down the rows. When tempCount is 27, 27/3 = 9,
@@ -169,17 +173,18 @@ public class GameControllerScript : MonoBehaviour {
 							
 							// The bonus uses the count of all lines cleared together, so every
 							// cell in a multi-line clear earns the same multiplier.
-							Score += scoreInCells [datainBlocks[tempIndex].value]*(1+bonusComplete [countComPlete.Count]);
+							Score += scoreInCells [datainBlocks[tempIndex].value]*(1+bonusComplete [countInClear]);
 							datainBlocks[tempIndex].value = 0;
 							tempCore.setComplete(tempIndex);
 						}
 					}
-					// The sequence has finished. Resetting the counter and emptying the list ready
+					// The sequence has finished. Resetting the counter and dropping its lines ready
 					// the next clear.
 					if (tempCount == 0)
 					{
 						tempCount = 30;
-						countComPlete.Clear();
+						countComPlete.RemoveRange(0,countInClear);
+						countInClear = 0;
 					}
 				}
 			}
@@ -1928,7 +1933,7 @@ public class GameControllerScript : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Before saving, runs one clearing step at the current tempCount for the queued lines, then
+	/// Before saving, runs one clearing step at the current tempCount for the lines being cleared, then
 	/// stores the board, score, tray, timer and level and returns to scene 0. isPauseGame is
 	/// static, so it is reset here so the next round does not start paused.
 	/// </summary>
@@ -1937,7 +1942,7 @@ public class GameControllerScript : MonoBehaviour {
 			audiosInGame[1].Play();
 		}
 		// Uses the same index rule and scoring as the clearing step in LateUpdate.
-		for (int i=0;i<countComPlete.Count;i++){
+		for (int i=0;i<countInClear;i++){
 			if (countComPlete[i]<10)
 			{
 				tempIndex =(9-  tempCount /3)*10+countComPlete[i];
@@ -1948,7 +1953,7 @@ public class GameControllerScript : MonoBehaviour {
 			}
 			if (datainBlocks[tempIndex].isOpen){
 				
-				Score += scoreInCells [datainBlocks[tempIndex].value]*(1+bonusComplete [countComPlete.Count]);
+				Score += scoreInCells [datainBlocks[tempIndex].value]*(1+bonusComplete [countInClear]);
 				datainBlocks[tempIndex].value = 0;
 				tempCore.setComplete(tempIndex);
 			}

@@ -100,6 +100,7 @@ public class MenuController : MonoBehaviour {
 			else{
 				btnPlay.SetActive(true);
 				selectMode.SetActive(false);
+				popup.SetActive(false);
 				stage = 0;
 			}
 		}
@@ -114,6 +115,7 @@ public class MenuController : MonoBehaviour {
 			setting.GetComponent<Animator> ().Play ("DeActiveSetting");
 		} else if (stage == 2) {
 			highScore.GetComponent<Animator> ().Play ("DeActiveRanking");
+			AdModController.instance.ShowBot();
 		}
         // With a save present the resume prompt opens first; declining it clears the flag and
         // re-enters here to show mode select.
@@ -146,6 +148,7 @@ public class MenuController : MonoBehaviour {
 			}
 			else if(stage == 2){
 				highScore.GetComponent<Animator> ().Play ("DeActiveRanking");
+				AdModController.instance.ShowBot();
 			}
 			stage = 1;
 			imgBtnSetting.sprite = imgSetting [5];

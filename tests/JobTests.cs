@@ -165,6 +165,10 @@ public class JobTests
         Assert.Contains("YourScore: 0\nBestScore: 200\n", screens[6]);
         Assert.Contains("--- menu ---\npanels: \n", screens[7]);
         Assert.Contains("--- menu ---\npanels: RankingPanel", screens[12]);
+
+        // The one hole takes piece 50 only once it is turned to 60, so the game goes on.
+        Play.Save(new[] { 50, 160, 160 }, 100, new[] { ".1.1.1.1.1", "..1.1.1.1.", "11.1.1.1.1" }.Concat(Enumerable.Range(3, 7).Select(r => r % 2 == 0 ? ".1.1.1.1.1" : "1.1.1.1.1.")).ToArray());
+        Assert.Contains("panels: \n", Play.Run(prefs, null, "click Play", "click OK", "wait 3")[3]);
     }
 
     [Fact]
@@ -201,15 +205,14 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheBannerIsMadeShownAndHiddenAndTheInterstitialLoadedOnceAndShown()
+    public void Job16_TheBannerIsMadeShownAndHiddenAndEachShownInterstitialIsFollowedByANewOne()
     {
-        string[] screens = Play.Run(Play.NewPrefs(), null, "click Ranking", "click Exit", "click Play", "click Custom", "click Start", "key F1");
-        string output = string.Join("\n", screens);
+        string[] screens = Play.Run(Play.NewPrefs(), null, "click Ranking", "click Exit", "click Play", "click Custom", "click Start", "key F1", "click Retry", "key F1");
         Assert.Contains("Ads: banner created, 320x50 at Bottom\nAds: banner loaded", screens[0]);
         Assert.Contains("Ads: banner hidden", screens[1]);
         Assert.Contains("Ads: banner shown", screens[2]);
-        Assert.Single(Regex.Matches(output, "Ads: interstitial loaded"));
-        Assert.Single(Regex.Matches(output, "Ads: interstitial shown"));
+        Assert.Contains("Ads: interstitial shown\nAds: interstitial created\nAds: interstitial loaded\n", screens[6]);
+        Assert.Contains("Ads: interstitial shown\n", screens[8]);
     }
 
     [Fact]

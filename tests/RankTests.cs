@@ -44,7 +44,7 @@ public class RankTests : IDisposable
     {
         for (int i = 1; i <= 10; i++)
             foreach (int mode in new[] { 10, 11 })
-                Ask("userscore?deviceid=other" + i + "&gameid=10&score=" + (i * 10 + mode) + "&name=Player%2520" + i + "&modeid=" + mode);
+                Ask("userscore?deviceid=other" + i + "&gameid=10&score=" + (i * 10 + mode) + "&name=Player%20" + i + "&modeid=" + mode);
         Ask("userscore?deviceid=" + SystemInfo.deviceUniqueIdentifier + "&gameid=10&score=5&name=Me&modeid=10");
         Ask("userscore?deviceid=" + SystemInfo.deviceUniqueIdentifier + "&gameid=10&score=6&name=Me&modeid=11");
         string[] screens = Play.Run(Play.NewPrefs(), Proxy, "click Ranking", "click TimerBoard", "type NewName New Me", "click Apply", "click Exit");

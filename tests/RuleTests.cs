@@ -53,4 +53,26 @@ public class RuleTests
         string[] screens = Play.Run(prefs, null, "click Play", "click OK", "drag 0 0");
         Assert.Contains("Score: 328\n", screens[3]);
     }
+
+    [Fact]
+    public void ALineFilledWhileAnotherClearsIsClearedWholeWithoutTheOthersBonus()
+    {
+        Play.NewPrefs();
+        Play.Save(new[] { 10, 10, 10 }, 0, "123451234.", "123451234.");
+        SaveMap.ReadRegister();
+        Scenes.Register();
+        Engine.Reset();
+        Engine.Load(2);
+        Engine.Frame();
+        GameControllerScript game = Engine.Objects.Select(o => o.GetComponent<GameControllerScript>()).First(g => g != null);
+        game.isAvailablePickDown(10, 9, 3, true);
+        for (int i = 0; i < 6; i++)
+            Engine.Frame();
+        game.isAvailablePickDown(10, 19, 3, true);
+        for (int i = 0; i < 60; i++)
+            Engine.Frame();
+        Assert.All(Enumerable.Range(0, 20), i => Assert.True(game.isAvailablePickDown(10, i, 3, false), "cell " + i));
+        Assert.Equal(2 * 126, GameControllerScript.Score);
+        SaveMap.isSaveData = false;
+    }
 }

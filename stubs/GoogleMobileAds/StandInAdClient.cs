@@ -9,7 +9,6 @@ namespace GoogleMobileAds.Common
     {
         private string kind;
         private bool loaded;
-        private bool shown;
 
         public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -36,13 +35,11 @@ namespace GoogleMobileAds.Common
 
         public void ShowBannerView()
         {
-            shown = true;
             Debug.Log("Ads: banner shown");
         }
 
         public void HideBannerView()
         {
-            shown = false;
             Debug.Log("Ads: banner hidden");
         }
 

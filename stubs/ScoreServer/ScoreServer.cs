@@ -54,8 +54,7 @@ public class ScoreServer
             if (!players.TryGetValue(device ?? string.Empty, out player))
                 players[device ?? string.Empty] = player = new Player();
             if (query.ContainsKey("name"))
-                // The game turns whitespace into "%20" before it escapes the name.
-                player.name = query["name"].ToString().Replace("%20", " ");
+                player.name = query["name"];
             if (service == "topscore")
                 return context.Response.WriteAsync("[" + JsonSerializer.Serialize(new { data = TopScore(device, int.Parse(query["modeid"])) }) + "]\n");
             if (service == "userscore")

@@ -54,9 +54,8 @@ namespace Assets.Scripts.Rank
 
         public IEnumerator updateName()
         {
-            // Whitespace becomes "%20" before escaping, so the percent sign itself is escaped too.
             string temp = urlRequest + "/updatename?deviceid=" + deviceID + "&name=" 
-                + WWW.EscapeURL(System.Text.RegularExpressions.Regex.Replace(MenuController.NamePlayer, @"\s", "%20"), System.Text.Encoding.UTF8);
+                + WWW.EscapeURL(MenuController.NamePlayer, System.Text.Encoding.UTF8);
             WWW www = new WWW(temp);
             yield return www;
             if (!string.IsNullOrEmpty(www.error))
@@ -75,7 +74,7 @@ namespace Assets.Scripts.Rank
 			// Sends the stored player name, not the name argument.
 			string temp = urlRequest + "/userscore?deviceid=" + deviceID + "&gameid=" + gameID
 			            + "&score=" + score + "&name=" 
-				+ WWW.EscapeURL(System.Text.RegularExpressions.Regex.Replace(MenuController.NamePlayer, @"\s", "%20"), System.Text.Encoding.UTF8)
+				+ WWW.EscapeURL(MenuController.NamePlayer, System.Text.Encoding.UTF8)
 				+"&modeid=" + modeID;
             WWW www = new WWW(temp);
             yield return www;
