@@ -1933,8 +1933,8 @@ public class GameControllerScript : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Before saving, runs one clearing step at the current tempCount for the lines being cleared, then
-	/// stores the board, score, tray, timer and level and returns to scene 0. isPauseGame is
+	/// Before saving, runs one clearing step at the current tempCount for the lines being cleared,
+	/// then stores the board, score, tray, timer and level and returns to scene 0. isPauseGame is
 	/// static, so it is reset here so the next round does not start paused.
 	/// </summary>
 	public void btn_Home_Pause(){

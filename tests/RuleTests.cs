@@ -9,6 +9,15 @@ public class RuleTests
 {
     static readonly string[] obstacles = { "..x......1", "..........", "...1..x...", "..........", "x....1....", "..........", "......x...", "..1.......", ".........x", "....1....." };
 
+    /// <summary>The game scene, freshly loaded from the stored game, and its controller.</summary>
+    static GameControllerScript LoadGame()
+    {
+        Engine.Reset();
+        Engine.Load(2);
+        Engine.Frame();
+        return Engine.Objects.Select(o => o.GetComponent<GameControllerScript>()).First(g => g != null);
+    }
+
     [Fact]
     public void EachPieceFitsExactlyWhereItsSquaresLieOverOpenEmptyCellsAndFillsThem()
     {
@@ -18,10 +27,7 @@ public class RuleTests
         Scenes.Register();
         foreach (int id in typeof(BlocksControllerScript).GetFields().Select(f => (int)f.GetValue(null)))
         {
-            Engine.Reset();
-            Engine.Load(2);
-            Engine.Frame();
-            GameControllerScript game = Engine.Objects.Select(o => o.GetComponent<GameControllerScript>()).First(g => g != null);
+            GameControllerScript game = LoadGame();
             Transform block = Resources.Load<GameObject>("Prefabs/Blocks/Block" + id).transform;
             Transform[] squares = Enumerable.Range(0, block.childCount).Select(block.GetChild).ToArray();
             int[] first = null;
@@ -61,10 +67,7 @@ public class RuleTests
         Play.Save(new[] { 10, 10, 10 }, 0, "123451234.", "123451234.");
         SaveMap.ReadRegister();
         Scenes.Register();
-        Engine.Reset();
-        Engine.Load(2);
-        Engine.Frame();
-        GameControllerScript game = Engine.Objects.Select(o => o.GetComponent<GameControllerScript>()).First(g => g != null);
+        GameControllerScript game = LoadGame();
         game.isAvailablePickDown(10, 9, 3, true);
         for (int i = 0; i < 6; i++)
             Engine.Frame();
