@@ -19,13 +19,13 @@ public class GameControllerScript : MonoBehaviour {
 	public static bool isPauseGame;
 	public static float Score;
 
-	private int tempCount = 30;
+	private int clearFrames = 30;
 	/// <summary>
 	/// Lines waiting to be cleared. Values 0..9 are columns and values 10..19 are rows (row + 10).
 	/// The first countInClear of them are the lines of the running clearing sequence, and they
 	/// leave the list once it ends. Lines queued meanwhile wait for the next sequence.
 	/// </summary>
-	private List<int> countComPlete = new List<int>();
+	private List<int> completeLines = new List<int>();
 	private int countInClear;
 	/// <summary>
 	/// Points per cleared cell, looked up by the cell's color value. A value outside 0..5 would
@@ -82,7 +82,7 @@ public class GameControllerScript : MonoBehaviour {
 		}
 		// Shared through a static field so other scripts can read the sprite without holding a
 		// reference to this controller.
-		spriteForCircle = (Sprite)Resources.Load<Sprite>("Images/gamePlay/Ellipse");
+		spriteForCircle = Resources.Load<Sprite>("Images/gamePlay/Ellipse");
 		CreateGame ();
 	}
 	/// <summary>
@@ -142,29 +142,29 @@ public class GameControllerScript : MonoBehaviour {
 				panelOver.SetActive (true);
 			}
 		} else {
-			// Clears queued lines as an animation. tempCount starts at 30 and drops by one each
+			// Clears queued lines as an animation. clearFrames starts at 30 and drops by one each
 			// frame. Every third frame, one cell of each queued line is cleared, which gives 10
 			// steps.
-			if (countComPlete.Count>0)
+			if (completeLines.Count>0)
 			{
-				if (tempCount == 30)
-					countInClear = countComPlete.Count;
-				tempCount --;
-				if (tempCount % 3 ==0)
+				if (clearFrames == 30)
+					countInClear = completeLines.Count;
+				clearFrames --;
+				if (clearFrames % 3 ==0)
 				{
 					for(int i=0;i<countInClear;i++){
-						if (countComPlete[i]<10)
+						if (completeLines[i]<10)
 						{
-							// Column entry: walks down the rows. When tempCount is 27, 27/3 = 9,
-							// so the row is 9 - 9 = 0. When tempCount is 0, the row is 9. Example:
+							// Column entry: walks down the rows. When clearFrames is 27, 27/3 = 9,
+							// so the row is 9 - 9 = 0. When clearFrames is 0, the row is 9. Example:
 							// column 4 at step row 2 gives index 24.
-							tempIndex =(9-  tempCount /3)*10+countComPlete[i];
+							tempIndex =(9-  clearFrames /3)*10+completeLines[i];
 						}
 						else
 						{
 							// Row entry: walks across the columns in the same order. Example:
-							// entry 13 (row 3) with tempCount 24 gives 30 + (9 - 8) = 31.
-							tempIndex =(countComPlete[i]-10)*10+(9 -tempCount /3);
+							// entry 13 (row 3) with clearFrames 24 gives 30 + (9 - 8) = 31.
+							tempIndex =(completeLines[i]-10)*10+(9 -clearFrames /3);
 						}
 						// Closed cells are skipped. A cell where a row and a column cross is
 						// scored once, because the first line sets its value to 0 and the second
@@ -180,10 +180,10 @@ public class GameControllerScript : MonoBehaviour {
 					}
 					// The sequence has finished. Resetting the counter and dropping its lines ready
 					// the next clear.
-					if (tempCount == 0)
+					if (clearFrames == 0)
 					{
-						tempCount = 30;
-						countComPlete.RemoveRange(0,countInClear);
+						clearFrames = 30;
+						completeLines.RemoveRange(0,countInClear);
 						countInClear = 0;
 					}
 				}
@@ -1837,9 +1837,9 @@ public class GameControllerScript : MonoBehaviour {
 		tempCore.setColor(index,indexColor);
 
 		if (checkC&&checkCompleteColum (index % 10))
-			countComPlete.Add (index % 10);
+			completeLines.Add (index % 10);
 		if (checkR&&checkCompleteRow (index / 10))
-			countComPlete.Add (index / 10 + 10);
+			completeLines.Add (index / 10 + 10);
 	}
 		
 		
@@ -1861,10 +1861,10 @@ public class GameControllerScript : MonoBehaviour {
 			panelPause.SetActive(true);
 			// The tray snapshot expects exactly three blocks, each with idInArray in 0..2. Fewer
 			// blocks would throw, and more would be ignored.
-			BlockScript[] blkcs  = transform.FindChild("Template_Blocks").GetComponentsInChildren<BlockScript>();
-			idBlocks[blkcs[0].idInArray] = blkcs[0].idBlock;
-			idBlocks[blkcs[1].idInArray] = blkcs[1].idBlock;
-			idBlocks[blkcs[2].idInArray] = blkcs[2].idBlock;
+			BlockScript[] blocks = transform.FindChild("Template_Blocks").GetComponentsInChildren<BlockScript>();
+			idBlocks[blocks[0].idInArray] = blocks[0].idBlock;
+			idBlocks[blocks[1].idInArray] = blocks[1].idBlock;
+			idBlocks[blocks[2].idInArray] = blocks[2].idBlock;
 			// An interstitial is shown on about half of all pauses.
 			if (Random.Range(0,1250)%2==0){
 				AdModController.instance.ShowInterstitial();
@@ -1892,7 +1892,7 @@ public class GameControllerScript : MonoBehaviour {
 				for (int x = 0;x<100;x++){
 					// In saved data, -1 marks a closed cell. Any other value is a color and is
 					// written through setCell.
-					datainBlocks[x] = new CellInMap(SaveMap.mapInGame[x] == -1?false:true,0);
+					datainBlocks[x] = new CellInMap(SaveMap.mapInGame[x] != -1,0);
 					// Line checks are off so that restoring a full saved line does not queue a
 					// clear during load.
 					setCell(x,SaveMap.mapInGame[x],false,false);
@@ -1916,13 +1916,13 @@ public class GameControllerScript : MonoBehaviour {
 				// The first ten child nodes are read as rows 0..9. Each one needs a data attribute
 				// with ten comma-separated numbers. A 1 makes the cell open, and any other number
 				// makes it closed.
-				XmlNodeList tmp = doc.DocumentElement.ChildNodes;
-				string[] tmp2;
+				XmlNodeList rows = doc.DocumentElement.ChildNodes;
+				string[] cellValues;
 				for (int i=0; i<10;i++)
 				{
-					tmp2 = tmp [i].Attributes ["data"].Value.Split (new char[] { ',' });
+					cellValues = rows [i].Attributes ["data"].Value.Split (new char[] { ',' });
 					for (int j =0; j<10;j++){
-						datainBlocks [i * 10 + j] = new CellInMap (System.Convert.ToInt16 (tmp2 [j])==1?true:false,0);
+						datainBlocks [i * 10 + j] = new CellInMap (System.Convert.ToInt16 (cellValues [j])==1,0);
 						tempCore.setColor(i * 10 + j,datainBlocks [i * 10 + j].value);
 					}
 
@@ -1933,7 +1933,7 @@ public class GameControllerScript : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Before saving, runs one clearing step at the current tempCount for the lines being cleared,
+	/// Before saving, runs one clearing step at the current clearFrames for the lines being cleared,
 	/// then stores the board, score, tray, timer and level and returns to scene 0. isPauseGame is
 	/// static, so it is reset here so the next round does not start paused.
 	/// </summary>
@@ -1943,13 +1943,13 @@ public class GameControllerScript : MonoBehaviour {
 		}
 		// Uses the same index rule and scoring as the clearing step in LateUpdate.
 		for (int i=0;i<countInClear;i++){
-			if (countComPlete[i]<10)
+			if (completeLines[i]<10)
 			{
-				tempIndex =(9-  tempCount /3)*10+countComPlete[i];
+				tempIndex =(9-  clearFrames /3)*10+completeLines[i];
 			}
 			else
 			{
-				tempIndex =(countComPlete[i]-10)*10+(9 -tempCount /3);
+				tempIndex =(completeLines[i]-10)*10+(9 -clearFrames /3);
 			}
 			if (datainBlocks[tempIndex].isOpen){
 				
