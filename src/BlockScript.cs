@@ -13,7 +13,7 @@ public class BlockScript : MonoBehaviour {
 	private GameControllerScript gameController;
 	private Vector3 StepMove;
 	private Vector3 startTouch;
-	private int isCompleteMove;
+	private int stepsLeft;
 	public int idInArray;
 	private Image tempImg;
 	void Start () {
@@ -32,12 +32,12 @@ public class BlockScript : MonoBehaviour {
 
 	/// <summary>
 	/// The slide is counted in frames, not time, so how long it takes depends on the frame rate.
-	/// When isCompleteMove reaches zero, the block stops exactly where the summed steps put it.
+	/// When stepsLeft reaches zero, the block stops exactly where the summed steps put it.
 	/// </summary>
 	void LateUpdate() {
-		if(isCompleteMove > 0) {
+		if(stepsLeft > 0) {
 			transform.localPosition += StepMove;
-			isCompleteMove--;
+			stepsLeft--;
 		}
 	}
 
@@ -759,7 +759,7 @@ public class BlockScript : MonoBehaviour {
 		// Also the spot a tap returns the block to, so it has to be the tray slot itself rather
 		// than the lifted or dragged position.
 		startPosition = target;
-		isCompleteMove = step;
+		stepsLeft = step;
 		// Measured from the spawn point set just above. Reordering these two lines would measure
 		// the step from wherever the block happened to be.
 		StepMove = (target - transform.localPosition)/step;
@@ -768,22 +768,22 @@ public class BlockScript : MonoBehaviour {
 
 	/// <summary>
 	/// Counts this block at most once toward GenerateTemplateBlocks.countAvailablePosi. It tries
-	/// the four orientation ids idColorOrigin to idColorOrigin+3 at each of the 100 board indices,
+	/// the four orientation ids idBlockOrigin to idBlockOrigin+3 at each of the 100 board indices,
 	/// and for shapes 5 and 6 also the other shape's two ids, stops at the first fit, and leaves
 	/// the counter untouched if nothing fits anywhere.
 	/// </summary>
 	public void checkAvailabe() {
 		// Drops the orientation digit so the search starts from the shape's base id. For example,
 		// 172 / 10 * 10 gives 170, so ids 170 to 173 are tried.
-		int idColorOrigin = idBlock/10*10;
+		int idBlockOrigin = idBlock/10*10;
 		for(int i = 0; i < 100; i++) {
-			if(gameController.isAvailablePickDown(idColorOrigin,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
-			if(gameController.isAvailablePickDown(idColorOrigin+1,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
-			if(gameController.isAvailablePickDown(idColorOrigin+2,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
-			if(gameController.isAvailablePickDown(idColorOrigin+3,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
+			if(gameController.isAvailablePickDown(idBlockOrigin,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
+			if(gameController.isAvailablePickDown(idBlockOrigin+1,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
+			if(gameController.isAvailablePickDown(idBlockOrigin+2,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
+			if(gameController.isAvailablePickDown(idBlockOrigin+3,i,idColor,false)) { GenerateTemplateBlocks.countAvailablePosi++; return; }
 			// Shapes 5 and 6 share one rotation cycle, so 50 and 51 also turn into 60 and 61.
-			if((idColorOrigin == 50 || idColorOrigin == 60) && (gameController.isAvailablePickDown(110-idColorOrigin,i,idColor,false)
-				|| gameController.isAvailablePickDown(111-idColorOrigin,i,idColor,false))) { GenerateTemplateBlocks.countAvailablePosi++; return; }
+			if((idBlockOrigin == 50 || idBlockOrigin == 60) && (gameController.isAvailablePickDown(110-idBlockOrigin,i,idColor,false)
+				|| gameController.isAvailablePickDown(111-idBlockOrigin,i,idColor,false))) { GenerateTemplateBlocks.countAvailablePosi++; return; }
 		}
 	}
 }
