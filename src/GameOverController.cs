@@ -21,11 +21,10 @@ public class GameOverController : MonoBehaviour {
             if(MenuController.isMusic)
 			    gameController.audiosInGame [3].Play ();
             maxScore = (int)GameControllerScript.Score;
-            PlayerPrefs.SetInt("HighestScore_" + (MenuController.isUsingTime ? "time" : "custom"), (int)GameControllerScript.Score);
-			HTTPControllerScript tempServer = new HTTPControllerScript ();
+            PlayerPrefs.SetInt("HighestScore_" + (MenuController.isUsingTime ? "time" : "custom"), maxScore);
             // Only a new personal best is submitted; mode 11 is the timed board and 10 the free
             // board.
-            StartCoroutine(tempServer.SubmitScore(maxScore, MenuController.NamePlayer, (MenuController.isUsingTime ? 11 : 10)));
+            StartCoroutine(new HTTPControllerScript().SubmitScore(maxScore, MenuController.NamePlayer, (MenuController.isUsingTime ? 11 : 10)));
         }
         else
         {

@@ -54,8 +54,7 @@ public class RankingController : MonoBehaviour {
 		if(!input.text.Equals(string.Empty)){
 			MenuController.NamePlayer = input.text;
 			PlayerPrefs.SetString("NameOfMe", MenuController.NamePlayer);
-			HTTPControllerScript httpController = new HTTPControllerScript();
-			StartCoroutine(httpController.updateName());
+			StartCoroutine(new HTTPControllerScript().updateName());
 		}
 	}
 

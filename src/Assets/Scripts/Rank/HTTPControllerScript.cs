@@ -33,20 +33,20 @@ namespace Assets.Scripts.Rank
 
                 JSONNode N = JSONNode.Parse(data);
 
-                JSONArray rankrank = N["data"].AsArray;
-                foreach (JSONNode node in rankrank.Childs)
+                JSONArray ranks = N["data"].AsArray;
+                foreach (JSONNode node in ranks.Childs)
                 {
-                    int tempInt = node["stt"].AsInt;
+                    int rank = node["stt"].AsInt;
                     if (node["me"].AsBool)
                     {
                         ranking.rankInfor[20].text = node["stt"].Value;
                         ranking.rankInfor[21].text = node["score"].Value;
                     }
                     // Only ranks 1..10 fill the top list; rank 0 or less would index out of range.
-                    if (tempInt <= 10)
+                    if (rank <= 10)
                     {
-                        ranking.rankInfor[(tempInt - 1) * 2].text = node["name"].Value;
-                        ranking.rankInfor[(tempInt - 1) * 2 + 1].text = node["score"].Value;
+                        ranking.rankInfor[(rank - 1) * 2].text = node["name"].Value;
+                        ranking.rankInfor[(rank - 1) * 2 + 1].text = node["score"].Value;
                     }
                 }
             }
@@ -54,9 +54,8 @@ namespace Assets.Scripts.Rank
 
         public IEnumerator updateName()
         {
-            string temp = urlRequest + "/updatename?deviceid=" + deviceID + "&name=" 
-                + WWW.EscapeURL(MenuController.NamePlayer, System.Text.Encoding.UTF8);
-            WWW www = new WWW(temp);
+            WWW www = new WWW(urlRequest + "/updatename?deviceid=" + deviceID + "&name=" 
+                + WWW.EscapeURL(MenuController.NamePlayer, System.Text.Encoding.UTF8));
             yield return www;
             if (!string.IsNullOrEmpty(www.error))
             {
@@ -72,11 +71,10 @@ namespace Assets.Scripts.Rank
         public IEnumerator SubmitScore(int score, string name, int modeID)
         {
 			// Sends the stored player name, not the name argument.
-			string temp = urlRequest + "/userscore?deviceid=" + deviceID + "&gameid=" + gameID
+			WWW www = new WWW(urlRequest + "/userscore?deviceid=" + deviceID + "&gameid=" + gameID
 			            + "&score=" + score + "&name=" 
 				+ WWW.EscapeURL(MenuController.NamePlayer, System.Text.Encoding.UTF8)
-				+"&modeid=" + modeID;
-            WWW www = new WWW(temp);
+				+"&modeid=" + modeID);
             yield return www;
             if (!string.IsNullOrEmpty(www.error))
             {
