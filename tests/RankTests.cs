@@ -28,7 +28,7 @@ public class RankTests : IDisposable
     }
 
     [Fact]
-    public void Job02_AnEnteredNameIsStoredAndSentWithAZeroScoreForBothBoards()
+    public void AnEnteredNameIsStoredAndSentWithAZeroScoreForBothBoards()
     {
         string prefs = Play.NewPrefs(null);
         string[] screens = Play.Run(prefs, Proxy, "click OKName", "type YourName Anna  Lee", "click OKName");
@@ -40,7 +40,7 @@ public class RankTests : IDisposable
     }
 
     [Fact]
-    public void Job04_TheRankingShowsTheTenBestAndTheOwnRankOnBothBoards()
+    public void TheRankingShowsTheTenBestAndTheOwnRankOnBothBoards()
     {
         for (int i = 1; i <= 10; i++)
             foreach (int mode in new[] { 10, 11 })
@@ -57,15 +57,15 @@ public class RankTests : IDisposable
     }
 
     [Fact]
-    public void Job13_OnlyANewBestReachesTheServer()
+    public void OnlyANewBestReachesTheServer()
     {
         string prefs = Play.NewPrefs();
         PlayerPrefs.SetInt("HighestScore_custom", 500);
-        JobTests.SaveWhereNothingFits(100);
+        PlayThroughTests.SaveWhereNothingFits(100);
         Play.Run(prefs, Proxy, "click Play", "click OK", "wait 3");
         Assert.DoesNotContain("\"me\":true", Board(10));
         PlayerPrefs.SetInt("HighestScore_custom", 150);
-        JobTests.SaveWhereNothingFits(100);
+        PlayThroughTests.SaveWhereNothingFits(100);
         Play.Run(prefs, Proxy, "click Play", "click OK", "wait 3");
         Assert.Contains("\"name\":\"Tester\",\"score\":200,\"me\":true", Board(10));
     }

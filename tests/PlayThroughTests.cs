@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, played through the start as a person would type it.</summary>
-public class JobTests
+/// <summary>The game played through the start as a person would type it.</summary>
+public class PlayThroughTests
 {
     static readonly string[] row0 = { "123451234." };
     static readonly string emptyBoard = string.Join("\n", Enumerable.Repeat("..........", 10));
@@ -15,7 +15,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_MenuStartsWithMusicNamePromptAndBanner()
+    public void MenuStartsWithMusicNamePromptAndBanner()
     {
         string prefs = Play.NewPrefs(null);
         string[] first = Play.Run(prefs, null);
@@ -27,7 +27,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_SettingsFlipAreStoredAndOutliveARestart()
+    public void SettingsFlipAreStoredAndOutliveARestart()
     {
         string prefs = Play.NewPrefs();
         string[] first = Play.Run(prefs, null, "click Settings", "click Music", "click Sound", "click Settings");
@@ -44,7 +44,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_PlayOffersTheSaveFirstAndCancelShowsModeSelect()
+    public void PlayOffersTheSaveFirstAndCancelShowsModeSelect()
     {
         string prefs = Play.NewPrefs();
         Assert.Contains("--- map select ---", Play.Run(prefs, null, "click Play", "click TimeAttack")[2]);
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_BackClosesThePanelThenAsksAndQuits()
+    public void BackClosesThePanelThenAsksAndQuits()
     {
         string[] screens = Play.Run(Play.NewPrefs(), null, "click Settings", "key Escape", "key Escape", "click OK", "click Play");
         Assert.Contains("panels: \n", screens[2]);
@@ -66,7 +66,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_MapPickerWrapsBothWaysAndComingInClearsTheSave()
+    public void MapPickerWrapsBothWaysAndComingInClearsTheSave()
     {
         string prefs = Play.NewPrefs();
         Play.Save(new[] { 10, 20, 160 }, 100, row0);
@@ -79,7 +79,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_TheBoardComesFromTheMapAndThreePiecesSlideIn()
+    public void TheBoardComesFromTheMapAndThreePiecesSlideIn()
     {
         string game = Play.Run(Play.NewPrefs(), null, "click Play", "click Custom", "click Start")[3];
         Assert.Equal(emptyBoard, Play.Board(game));
@@ -90,7 +90,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_ADropPlacesWhereItFitsAndOtherwiseGoesBack()
+    public void ADropPlacesWhereItFitsAndOtherwiseGoesBack()
     {
         string prefs = Play.NewPrefs();
         Play.Save(new[] { 10, 20, 160 }, 100, row0[0], "..........", "....x.....");
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_ATapTurnsAPieceAndItsDropFillsTheTurnedCells()
+    public void ATapTurnsAPieceAndItsDropFillsTheTurnedCells()
     {
         string prefs = Play.NewPrefs();
         Play.Save(new[] { 10, 20, 160 }, 100, row0);
@@ -118,7 +118,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_AFullRowClearsAndScoresEachCellByItsColour()
+    public void AFullRowClearsAndScoresEachCellByItsColour()
     {
         string prefs = Play.NewPrefs();
         PlayerPrefs.SetInt("HighestScore_custom", 150);
@@ -132,7 +132,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_TimeAttackCountsDownAndEndsBelowZero()
+    public void TimeAttackCountsDownAndEndsBelowZero()
     {
         string[] screens = Play.Run(Play.NewPrefs(), null, "click Play", "click TimeAttack", "click Start", "wait 10", "wait 79", "wait 1");
         Assert.Contains("Timer: 89\n", screens[3]);
@@ -149,7 +149,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_GameOverShowsTheMultipliedScoreAndTheBestAndItsButtonsWork()
+    public void GameOverShowsTheMultipliedScoreAndTheBestAndItsButtonsWork()
     {
         string prefs = Play.NewPrefs();
         SaveWhereNothingFits(100);
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_PauseShowsAnAdAndHomeSavesTheGameForTheMenu()
+    public void PauseShowsAnAdAndHomeSavesTheGameForTheMenu()
     {
         string prefs = Play.NewPrefs();
         Play.Save(new[] { 10, 20, 160 }, 100, row0);
@@ -190,7 +190,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_TheGameSavedAtHomeResumesAfterARestartAndIsThenWiped()
+    public void TheGameSavedAtHomeResumesAfterARestartAndIsThenWiped()
     {
         string prefs = Play.NewPrefs();
         string[] first = Play.Run(prefs, null, "click Play", "click Custom", "click Next", "click Start", "drag 0 44", "drag 1 0", "key Escape", "click Home");
@@ -205,7 +205,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheBannerIsMadeShownAndHiddenAndEachShownInterstitialIsFollowedByANewOne()
+    public void TheBannerIsMadeShownAndHiddenAndEachShownInterstitialIsFollowedByANewOne()
     {
         string[] screens = Play.Run(Play.NewPrefs(), null, "click Ranking", "click Exit", "click Play", "click Custom", "click Start", "key F1", "click Retry", "key F1");
         Assert.Contains("Ads: banner created, 320x50 at Bottom\nAds: banner loaded", screens[0]);
@@ -216,7 +216,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TheGameScreenIsLoggedByLevel()
+    public void TheGameScreenIsLoggedByLevel()
     {
         string[] screens = Play.Run(Play.NewPrefs(), null, "click Play", "click Custom", "click Next", "click Next", "click Start");
         Assert.Contains("Analytics: screen Level 3", screens[5]);
