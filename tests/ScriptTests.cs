@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules the jobs rest on that need no scene: the stored game, the board's grid and the bounce.</summary>
+/// <summary>The rules the game rests on that need no scene: the stored game, the board's grid and the bounce.</summary>
 public class ScriptTests
 {
     [Fact]
